@@ -485,7 +485,7 @@ namespace Torvoza.Eip
                 {
                     if (moduleData == null)
                     {
-                        DataTable dt = Right.GetUIModuleNetByRight(GlobalObject.UserID, AccessRightManager.IsCompatibleMode).Tables[0];
+                        DataTable dt = Torvoza.Fgs.Agent.Right.GetUIModuleNetByRight(GlobalObject.UserID, AccessRightManager.IsCompatibleMode).Tables[0];
                         dt.DefaultView.RowFilter = @"FileName = 'Torvoza.Eip.Promotion.dll'";
                         moduleData = dt.DefaultView.ToTable();
                     }
