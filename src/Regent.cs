@@ -21,7 +21,8 @@ namespace Regent
         public static string CustomerMathod { get; private set; }
 
         /// <summary>
-        /// Signs the user in (no password) and loads the user's rights and the options.
+        /// Signs the user in and loads the user's rights and the options. Stand-in for the
+        /// sign-in service: there is no password.
         /// </summary>
         public static void SignIn(string userId)
         {

@@ -147,6 +147,7 @@ namespace Torvoza.Eip.Tests
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
             var messages = Answer(() => Press(alert, "bbiExport"), file);
             string[] lines = File.ReadAllLines(file);
+            File.Delete(file);
             Assert.Equal("\"单号\",\"订货类型\",\"单据日期\",\"渠道编号\",\"渠道简称\",\"数量\"", lines[0]);
             Assert.StartsWith("\"DH2612110001\",\"期货\"", lines[1]);
             Assert.Equal(3, lines.Length);
