@@ -504,7 +504,7 @@ namespace Torvoza.Eip
                 if (obj != null && currentID == 17)
                 {
                     var ctr = (IAddStockAlertData)obj;
-                    var getData = ctr.GetIWarningDataByID(currentID, GlobalRegent.GlobalRegentObject.UserID, defaultBeginDate, defaultEndDate, null);
+                    var getData = ctr.GetIWarningDataByID(currentID, GlobalRegent.GlobalRegentObject.UserID, beginDate, endDate, null);
                     data.WarningData = getData.Tables[0];
                 }
                 else
