@@ -261,10 +261,10 @@ namespace Torvoza.Eip
             moduleView.FocusedRowChanged += gvModule_FocusedRowChanged;
             moduleView.ColumnFilterChanged += moduleView_ColumnFilterChanged;
             checkEdit1.CheckedChanged += checkEdit1_CheckedChanged;
-            ((DevExpress.XtraGrid.Views.Grid.GridView)this.moduleGrid.MainView).OptionsCustomization.AllowColumnMoving = false;
-            ((DevExpress.XtraGrid.Views.Grid.GridView)this.moduleGrid.MainView).OptionsCustomization.AllowQuickHideColumns = false;
-            ((DevExpress.XtraGrid.Views.Grid.GridView)this.billDataGrid.MainView).OptionsCustomization.AllowQuickHideColumns = false;
-            ((DevExpress.XtraGrid.Views.Grid.GridView)this.billDataGrid.MainView).OptionsCustomization.AllowFilter = true;
+            moduleView.OptionsCustomization.AllowColumnMoving = false;
+            moduleView.OptionsCustomization.AllowQuickHideColumns = false;
+            billDataView.OptionsCustomization.AllowQuickHideColumns = false;
+            billDataView.OptionsCustomization.AllowFilter = true;
         }
 
         /// <summary>
@@ -765,7 +765,7 @@ namespace Torvoza.Eip
                 if (sproType != null)
                 {
                     string[] types = sproType.Split(' ');
-                    spromoFullTypeName = "Torvoza.Eip.PromoType" + types[0].ToString() + "Form";
+                    spromoFullTypeName = "Torvoza.Eip.PromoType" + types[0] + "Form";
                     spromoModuleName = types[1];
                 }
                 moduleid = ConvertSPromoModuleID(moduleName);
@@ -863,7 +863,7 @@ namespace Torvoza.Eip
             Form mf = (Torvoza.Controls.FormBillNormalEx)assembly.CreateInstance(spromoFullTypeName, true, BindingFlags.Default, null, null, null, null);
             if (mf != null)
             {
-                mf.GetType().GetProperty(    "BillID").SetValue(mf, billId, null);
+                mf.GetType().GetProperty("BillID").SetValue(mf, billId, null);
                 mf.Text = spromoModuleName;
                 mf.MdiParent = this.MdiParent;
                 mf.Show();
@@ -903,8 +903,8 @@ namespace Torvoza.Eip
                 //type 字段Type为0为渠道订单1期货订单2电教订单（因为配货不存在电教，所以期货和订单）
                 types = new[] { typeof(string), typeof(string) };
 
-                var moduleID = (row["ModuleID"].ToString()).ConvertToString();
-                var orderType = (this.billDataView.GetFocusedRowCellValue("OrderType")).ConvertToString().Trim();
+                var moduleID = row["ModuleID"].ToString();
+                var orderType = this.billDataView.GetFocusedRowCellValue("OrderType").ConvertToString().Trim();
 
                 if (orderType == "期货")
                 {
@@ -955,8 +955,8 @@ namespace Torvoza.Eip
                 //type 字段Type为0为渠道订单1期货订单2电教订单（因为配货不存在电教，所以期货和订单）
                 types = new[] { typeof(string), typeof(string) };
 
-                var moduleID = (row["ModuleID"].ToString()).ConvertToString();
-                var orderType = (this.billDataView.GetFocusedRowCellValue("OrderType")).ConvertToString().Trim();
+                var moduleID = row["ModuleID"].ToString();
+                var orderType = this.billDataView.GetFocusedRowCellValue("OrderType").ConvertToString().Trim();
 
                 if (orderType == "期货")
                 {
