@@ -314,31 +314,20 @@ namespace Torvoza.Eip
             moduleid = "CompareProcess";
             moduleAssembly.Rows.Add(new object[] { 12, moduleid, "Torvoza.Eip.Subscription.dll", "Torvoza.Eip.SubscriptionForm", -1 });
 
-            moduleid = "Spromo";
             // The promotion row has no assembly. Double-clicking a promotion resolves the form
             // from the SPromoType cell instead.
             moduleAssembly.Rows.Add(new object[] { 13, "Spromo", "", "", -1 });//促销
-            moduleid = "ShopArrivalBySupply";
             moduleAssembly.Rows.Add(new object[] { 15, "ShopArrivalBySupply", "Torvoza.Eip.ShopArrival.dll", "Torvoza.Eip.ShopArrivalForm", -1 });
-            moduleid = "WPurchase";
             moduleAssembly.Rows.Add(new object[] { 18, "WPurchase", "Torvoza.Eip.Purchase.dll", "Torvoza.Eip.PurchaseForm", -1 });
-            moduleid = "CPayment";
             moduleAssembly.Rows.Add(new object[] { 117, "CPayment", "Torvoza.Eip.Payment.dll", "Torvoza.Eip.PaymentForm", -1 });
-            moduleid = "Subscription";
             moduleAssembly.Rows.Add(new object[] { 118, "Subscription", "Torvoza.Eip.Payment.dll", "Torvoza.Eip.PaymentForm", -1 });
-            moduleid = "SubscriptionCF";
             moduleAssembly.Rows.Add(new object[] { 119, "SubscriptionCF", "Torvoza.Eip.SubscriptionCF.dll", "Torvoza.Eip.SubscriptionCFForm", -1 });
-            moduleid = "CreditShort";
             moduleAssembly.Rows.Add(new object[] { 120, "CreditShort", "Torvoza.Eip.CreditShort.dll", "Torvoza.Eip.CreditShortForm", -1 });
-            moduleid = "Renotice";
             moduleAssembly.Rows.Add(new object[] { 121, "Renotice", "Torvoza.Eip.Renotice.dll", "Torvoza.Eip.RenoticeForm", -1 });
             moduleid = "WPurchase";
             moduleAssembly.Rows.Add(new object[] { 122, moduleid, "Torvoza.Eip.Purchase.dll", "Torvoza.Eip.PurchaseForm", -1 });
-            moduleid = "Arrival";
             moduleAssembly.Rows.Add(new object[] { 123, "Arrival", "Torvoza.Eip.WareArrival.dll", "Torvoza.Eip.WareArrivalForm", -1 });
-            moduleid = "WReturn";
             moduleAssembly.Rows.Add(new object[] { 124, "WReturn", "Torvoza.Eip.WareReceiveReturn.dll", "Torvoza.Eip.WareReceiveReturnForm", -1 });//渠道退货
-            moduleid = "WMoveIn";
             moduleAssembly.Rows.Add(new object[] { 125, "WMoveIn", "Torvoza.Eip.WareLoadIn.dll", "Torvoza.Eip.WareLoadInForm", -1 });//仓库调入
         }
 
@@ -663,7 +652,6 @@ namespace Torvoza.Eip
             if (row == null)
                 return;
             //业务模块
-            int moduleid = (int)row["ID"];
             string modulename = row["ModuleID"].ToString().ToLower();
 
             #region 权限验证
@@ -682,8 +670,7 @@ namespace Torvoza.Eip
             #endregion
 
             string filename = String.Format(@"{0}\{1}", Application.StartupPath, row["FileName"]);
-            Assembly assbmbly = Assembly.LoadFile(filename);
-            Type classType = assbmbly.GetType(row["AssemblyType"].ToString());
+            Assembly.LoadFile(filename);
             Type[] types = null;
             object[] param = null;
             // Column 1 holds the bill number, because the Action column was inserted at position
@@ -721,9 +708,9 @@ namespace Torvoza.Eip
                 default:
                     break;
             }
-            var returnResult = BusinessCommon.OpenFormByCheckPlugin(row["AssemblyType"].ToString(),
-                                                        row["FileName"].ToString(),
-                                                        types, param, this.MdiParent);
+            BusinessCommon.OpenFormByCheckPlugin(row["AssemblyType"].ToString(),
+                                                 row["FileName"].ToString(),
+                                                 types, param, this.MdiParent);
         }
 
         /// <summary>
@@ -890,8 +877,7 @@ namespace Torvoza.Eip
             }
 
             string filename = String.Format(@"{0}\{1}", Application.StartupPath, row["FileName"]);
-            Assembly assbmbly = Assembly.LoadFile(filename);
-            Type classType = assbmbly.GetType(row["AssemblyType"].ToString());
+            Assembly.LoadFile(filename);
 
             Type[] types;
             object[] param;
@@ -932,9 +918,9 @@ namespace Torvoza.Eip
                 }
             }
 
-            var returnResult = BusinessCommon.OpenFormByCheckPlugin(row["AssemblyType"].ToString(),
-                                                        row["FileName"].ToString(),
-                                                        types, param, this.MdiParent);
+            BusinessCommon.OpenFormByCheckPlugin(row["AssemblyType"].ToString(),
+                                                 row["FileName"].ToString(),
+                                                 types, param, this.MdiParent);
         }
 
         //桌面跳转到相应的业务窗体
@@ -944,8 +930,7 @@ namespace Torvoza.Eip
             int moduleid = (int)row["ID"];
 
             string filename = String.Format(@"{0}\{1}", Application.StartupPath, row["FileName"]);
-            Assembly assbmbly = Assembly.LoadFile(filename);
-            Type classType = assbmbly.GetType(row["AssemblyType"].ToString());
+            Assembly.LoadFile(filename);
 
             Type[] types;
             object[] param;
@@ -984,9 +969,9 @@ namespace Torvoza.Eip
                 }
             }
 
-            var returnResult = BusinessCommon.OpenFormByCheckPlugin(row["AssemblyType"].ToString(),
-                                                        row["FileName"].ToString(),
-                                                        types, param, this.MdiParent);
+            BusinessCommon.OpenFormByCheckPlugin(row["AssemblyType"].ToString(),
+                                                 row["FileName"].ToString(),
+                                                 types, param, this.MdiParent);
         }
 
         /// <summary>
