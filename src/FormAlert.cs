@@ -41,7 +41,7 @@ namespace Torvoza.Eip
         private DateTime beginDate;
         private DateTime endDate;
         private DataTable warningModuleData;
-        private string Handle;
+        private string rowHandle;
         private DataTable moduleData;
         private WebServiceRegentGeneric regentGeneric;
         private MainConsole mainConsole;
@@ -85,7 +85,7 @@ namespace Torvoza.Eip
             this.defaultBeginDate = beginDate;
             this.defaultEndDate = endDate;
             this.warningModuleData = data;
-            this.Handle = RowHandle;
+            this.rowHandle = RowHandle;
         }
         #endregion
 
@@ -169,11 +169,11 @@ namespace Torvoza.Eip
             dteBegin.DateTime = defaultBeginDate;
             dteEnd.DateTime = defaultEndDate;
             checkEdit1.Checked = true;
-            // Handle is a row handle passed in by the caller as text, used to restore the row the
+            // rowHandle is a row handle passed in by the caller as text, used to restore the row the
             // user had selected. An empty string keeps the grid's own focus.
-            if (Handle != "")
+            if (rowHandle != "")
             {
-                moduleView.FocusedRowHandle = Handle.ConvertToInt();
+                moduleView.FocusedRowHandle = rowHandle.ConvertToInt();
             }
             // The lookup table gets its columns added here. A second call would add the same
             // column names again.
